@@ -1,0 +1,92 @@
+using Landfall.TABS;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace ChinesedynastiesD
+{
+    /// <summary>
+    /// Once-only low-health ability: when the named hero falls to 40% health, it fires explosions,
+    /// spawns a copy near each enemy and makes a glowing giant clone.
+    /// </summary>
+    public class eight : MonoBehaviour
+    {
+        bool use;
+        Unit unitt;
+        public void Update()
+        {
+
+            // The name must match the blueprint's entity name exactly. CloneMirror and CloneMarker
+            // keep the spawned clones, which share the blueprint, from firing this ability again.
+            if (unitt.unitBlueprint.Entity.Name == "武圣 关羽" && unitt.data.health <= unitt.data.maxHealth * 0.4 && !use && !unitt.GetComponent<CloneMirror>() && !unitt.GetComponent<CloneMarker>())
+            {
+                // 300 explosions are spawned in one frame, each parented to this object, twice the
+                // size and with 25 times the damage, so one trigger can do huge total damage.
+                for (int x = 0; x < 300; x++)
+                {
+                    var Explosion = Instantiate((GameObject)((Dictionary<string, object>)SLMALoader.SDic["explosions"])["E_Shout"], unitt.data.mainRig.position, base.transform.rotation, base.transform);
+                    Explosion.transform.localScale *= 2f;
+                    Explosion.transform.rotation = Random.rotation;
+                    Explosion.GetComponentInChildren<Explosion>().damage *= 25;
+                }
+                // With a 999-unit radius the search covers practically the whole field. The team
+                // test here also makes the check inside the loop always true.
+                foreach (Unit expt in FindObjectsOfType<Unit>().Cast<Unit>().Where(new System.Func<Unit, bool>(unit => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 999f && unit != unitt && unit.Team != this.unitt.Team)).ToArray())
+                {
+                    if (expt.Team != unitt.Team)
+                    {
+                        // The copy spawns at the enemy's position on this unit's team at normal
+                        // size. It is the same blueprint, so it carries its own eight, which is
+                        // removed below.
+                        var NUnit = unitt.unitBlueprint.Spawn(expt.data.mainRig.position, expt.data.mainRig.rotation, unitt.data.team, 1f).First();
+                        foreach (Renderer rend in NUnit.GetComponentsInChildren<Renderer>())
+                        {
+                            foreach (Material mat in rend.materials)
+                            {
+                                mat.color = new Color(0 , 2.5f, 0);
+                            }
+                        }
+                        // Copies start at 45% of max health, just above the 40% trigger line.
+                        NUnit.GetComponent<Unit>().data.health = NUnit.GetComponent<Unit>().data.maxHealth * .45f;
+                        // Removing the copy's eight keeps it from firing the ability again.
+                        Destroy(NUnit.GetComponent<eight>());
+                        Destroy(NUnit.GetComponent<Unit>().WeaponHandler.rightWeapon.gameObject.GetComponent<TrailRenderer>());
+                        foreach (Rigidbody rigs in expt.data.allRigs.AllRigs)
+                        {
+                            // Only the enemy's rigidbodies lose gravity; the copy is left as it
+                            // is.
+                            rigs.useGravity = false;
+                        }
+                    }
+                }
+                // The giant clone is 2.5 times the size; CloneMirror also scales its weapon by the
+                // same factor.
+                GameObject Nunit = unitt.unitBlueprint.Spawn(unitt.data.mainRig.position, unitt.data.mainRig.rotation, unitt.data.team, 2.5f).First();
+                Nunit.AddComponent<CloneMirror>().unit = unitt;
+                Nunit.AddComponent<CloneMarker>();
+                Destroy(Nunit.GetComponent<Unit>().WeaponHandler.rightWeapon.gameObject.GetComponent<TrailRenderer>());
+                Material material = new Material(Shader.Find("Standard"));
+                material.SetColor("_Color", new Color(0, 3f, 0, 0.1f));
+                // Mode 3 with these blend values and the keyword sets up alpha-blended
+                // transparency in the Standard shader; queue 3000 draws it after opaque objects.
+                material.SetFloat("_Mode", 3f);
+                material.SetInt("_SrcBlend", 5);
+                material.SetInt("_DstBlend", 10);
+                material.EnableKeyword("_ALPHABLEND_ON");
+                material.renderQueue = 3000; 
+                foreach (Renderer rend in Nunit.GetComponentsInChildren<Renderer>())
+                {
+                    rend.material = material;
+                }
+                // Set last, so the ability fires at most once for each component.
+                use = true;
+            }
+        }
+        public void Start()
+        {
+            // The unit is read from the root, so this component can sit on any child of the unit.
+            unitt = this.transform.root.GetComponent<Unit>();
+            use = false;
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using Landfall.TABS;
+using UnityEngine;
+
+namespace ChinesedynastiesD
+{
+    public class tenone : UnitEffectBase
+    {
+        public Transform ways1;
+        public Transform tagret;
+        public float verticalOffset;
+        public float depthOffset;
+
+        public override void DoEffect()
+        {
+            // tagret is this effect's own transform, so the MoveTowards below moves the effect
+            // object and not a unit.
+            tagret = base.transform;
+            GameObject s = new GameObject()
+            {
+                name = "s",
+                hideFlags = HideFlags.DontSave
+            };
+            // The marker object is never destroyed, so every call leaves one more object in the
+            // scene.
+            s.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 4.5f, base.transform.position.z - 5);
+            ways1 = s.transform;
+            float num = 2;
+            // Runs once per call, so it moves at most 2 * deltaTime toward the marker and does not
+            // reach it.
+            tagret.localPosition = Vector3.MoveTowards(tagret.localPosition, ways1.localPosition, num * Time.deltaTime);
+            if (Vector3.Distance(ways1.localPosition, tagret.localPosition) < 0.01f)
+            {
+                tagret.localPosition = ways1.localPosition;
+            }
+            // Each call adds another tentwo, and each one drives the upward drift.
+            base.gameObject.AddComponent<tentwo>();
+        }
+
+        private float c;
+
+        public override void Ping()
+        {
+            tagret = base.transform;
+            GameObject s = new GameObject()
+            {
+                name = "s",
+                hideFlags = HideFlags.DontSave
+            };
+            s.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 4.5f, base.transform.position.z - 4.5f);
+            // Ping places its marker 4.5 back instead of 5 and does not use it.
+            base.gameObject.AddComponent<tentwo>();
+        }
+
+        public static UnitEffectBase CreateInstance()
+        {
+            GameObject gameObject = new GameObject
+            {
+                name = "tenone",
+                hideFlags = HideFlags.DontSave
+            };
+            return gameObject.AddComponent<tenone>();
+        }
+    }
+
+    public class tentwo : MonoBehaviour
+    {
+        float c = 4;
+        public void Update()
+        {
+            // c is a float that passes zero without ever equalling it, so the drift of 8 per
+            // second up and back never stops.
+            if (c != 0)
+            {
+                c -= Time.deltaTime;
+
+                this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y + 8 * Time.deltaTime, this.transform.position.z - 8 * Time.deltaTime);
+
+            }
+        }
+    }
+
+    public class tenfour : MonoBehaviour
+    {
+        float C = 1.57f;
+
+        public void Update()
+        {
+            if (C > 0)
+            {
+                C -= Time.deltaTime;
+
+                // Grows about 2*dt per frame for roughly 1.57 seconds, which compounds to about
+                // e^3.1, near 23 times the size, depending on frame rate.
+                this.transform.localScale *= 1 + 2 * Time.deltaTime;
+
+            }
+        }
+    }
+
+    public class tenfive : MonoBehaviour
+    {
+        public void Start()
+        {
+            GameObject light = new GameObject
+            {
+                name = "light",
+                hideFlags = HideFlags.DontSave
+            };
+            Light lights = light.AddComponent<Light>();
+            lights.color = new Color(0.1f, 0.1f, 0.1f);
+            // Light range does not depend on transform scale; the light is created at the origin.
+            lights.transform.localScale *= 1000;
+        }
+    }
+
+}
