@@ -236,7 +236,7 @@ namespace Chinesedynasties.UnitLoadouts {
 		new PropItemData() { m_colors = new int[]{ (int)19, (int)64, (int)19 }, m_isTeamColor = new bool[]{ false, false, false } },
 		new PropItemData() { m_colors = new int[]{ (int)19 }, m_isTeamColor = new bool[]{ false } },
 		new PropItemData() { m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } }, };
-				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Superboxer_DodgPunch"]).AddComponent<seven>();
+				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Superboxer_DodgPunch"]).AddComponent<ExplosionTint>();
 				// The moves list is assigned after the prefab gets its component. The array holds
 				// references to the same prefab, so both orders leave the component on the spawned
 				// move. Keeping the component step first keeps that reading direct.
@@ -334,7 +334,7 @@ namespace Chinesedynasties.UnitLoadouts {
 				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
 				new PropItemData() { m_colors = new int[]{ (int)47 }, m_isTeamColor = new bool[]{ false } },
 				new PropItemData() { m_colors = new int[]{ (int)40, (int)40 }, m_isTeamColor = new bool[]{ false, false } }, };
-				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_Firestorm"]).AddComponent<three>();
+				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_Firestorm"]).AddComponent<DaoistMasterBlast>();
 				// This list includes "Hover" and "Move_Firestorm", where the previous branch has
 				// "Move_Vacuumtaunt other". Move_Firestorm gets its component on the line above.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).objectsToSpawnAsChildren = new GameObject[] { (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_RedJade_Tornado"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_Firestorm"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["JumpKick_RedJade_L"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Dodge"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Hover"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["BlockAlways"] };
