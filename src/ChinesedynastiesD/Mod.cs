@@ -237,9 +237,9 @@ namespace ChinesedynastiesD
 			foreach (AddObjectEffect renderer in gameObject.GetComponentsInChildren<AddObjectEffect>())
 			{
 
-				// Every AddObjectEffect under this object now applies the effect stored under
-				// "3_E_Dragonfire" in the loader's "effects" table.
-				renderer.EffectPrefab = (UnitEffectBase)SLMALoader.SDic["effects"]["3_E_Dragonfire"];
+				// Every AddObjectEffect under this object now applies the effect of the prefab stored
+				// under "3_E_Dragonfire" in the loader's "effects" table.
+				renderer.EffectPrefab = ((GameObject)SLMALoader.SDic["effects"]["3_E_Dragonfire"]).GetComponent<UnitEffectBase>();
 			}
 
 		}

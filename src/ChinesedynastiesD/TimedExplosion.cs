@@ -48,10 +48,9 @@ namespace ChinesedynastiesD {
             this.gameObject.transform.position =new Vector3(this.gameObject.transform.position.x,this.gameObject.transform.position.y+ num, this.gameObject.transform.position.z);
         }
         /// <summary>
-        /// Unity calls only a method named OnDestroy; a method with this name is not invoked by the
-        /// engine.
+        /// Leaves a closing explosion when the object is destroyed.
         /// </summary>
-        public void OnDestory()
+        public void OnDestroy()
         {
             var bo = GameObject.Instantiate((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["explosions"]["E_Explosion_MGL"], transform);
             bo.transform.localScale *= 4;

@@ -104,10 +104,12 @@ namespace ChinesedynastiesD {
 
 
 
-            // Clears the revive flags on the copy, so when the copy dies it stays dead. This is
-            // what limits the revive to once.
+            // Clears the revive flags on the copy and removes its own UnitReviver, whose Start
+            // would set them again and add the die action, so when the copy dies it stays dead.
+            // This is what limits the revive to once.
             collection[0].GetComponent<Unit>().data.hasBeenRevived = false;
             collection[0].GetComponent<Unit>().data.healthHandler.willBeRewived = false;
+            Object.Destroy(collection[0].GetComponent<UnitReviver>());
 
             Rigidbody[] allRigs = collection[0].GetComponent<Unit>().data.allRigs.AllRigs;
             Rigidbody[] allRigs2 = baseu.data.allRigs.AllRigs;
@@ -184,11 +186,11 @@ namespace ChinesedynastiesD {
         {
             if (GetComponent<Unit>().unitBlueprint.Entity.Name == "秦王")
             {
-                // Time accumulates until it reaches needC. Because nowC is never reset, once it
-                // passes needC both pulses run every frame.
+                // Time accumulates until it reaches needC; each pulse starts the count again.
                 this.nowC += Time.deltaTime;
                 if (this.nowC >= this.needC)
                 {
+                    this.nowC = 0;
                     // A distance of 999 effectively covers every allied unit, including this unit
                     // itself.
                     foreach (Unit unit in (from unit in UnityEngine.Object.FindObjectsOfType<Unit>().Cast<Unit>()

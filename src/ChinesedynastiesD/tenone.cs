@@ -67,9 +67,8 @@ namespace ChinesedynastiesD
         float c = 4;
         public void Update()
         {
-            // c is a float that passes zero without ever equalling it, so the drift of 8 per
-            // second up and back never stops.
-            if (c != 0)
+            // Drifts 8 per second up and back until c, counting down from 4 seconds, runs out.
+            if (c > 0)
             {
                 c -= Time.deltaTime;
 
