@@ -20,8 +20,8 @@ Console.WriteLine($"Faction {faction.name}: {faction.Units.Length} heroes regist
 foreach (UnitBlueprint hero in faction.Units)
     Console.WriteLine($"  {hero.Entity.Name}: base {hero.UnitBase.name}, weapon {hero.RightWeapon.name}{(hero.LeftWeapon ? " + " + hero.LeftWeapon.name : "")}\n    props: {Names(hero.m_props)}\n    moves: {Names(hero.objectsToSpawnAsChildren)}");
 
-EngineHost.LoadScene("00_Simulation_Day_VC");
-Console.WriteLine("00_Simulation_Day_VC, Secrets: " + Names(Object.FindObjectsOfType<Transform>().First(t => t.name == "Secrets").GetComponentsInChildren<Transform>().Skip(1).Where(t => t.parent.name == "Secrets").Select(t => t.gameObject).ToArray()));
+Transform secrets = EngineHost.LoadScene("00_Simulation_Day_VC").GetRootGameObjects().First(g => g.name == "Secrets").transform;
+Console.WriteLine("00_Simulation_Day_VC, Secrets: " + string.Join(", ", Enumerable.Range(0, secrets.childCount).Select(i => secrets.GetChild(i).name)));
 
 var grid = new GameObject("AStar_Lvl1_Grid");
 grid.AddComponent<AstarPath>();

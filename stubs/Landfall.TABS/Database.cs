@@ -75,7 +75,6 @@ namespace Landfall.TABS
 
     public class Faction : ScriptableObject
     {
-        public DatabaseEntity Entity = new DatabaseEntity();
         public UnitBlueprint[] Units = new UnitBlueprint[0];
     }
 

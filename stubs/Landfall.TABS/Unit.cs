@@ -93,12 +93,11 @@ namespace Landfall.TABS
     public class TeamHolder : MonoBehaviour
     {
         public Team team;
-        public GameObject spawner;
 
+        /// <summary>Gives the target the team of the unit that spawned it.</summary>
         public static TeamHolder AddTeamHolder(GameObject target, GameObject spawner)
         {
             TeamHolder holder = target.AddComponent<TeamHolder>();
-            holder.spawner = spawner;
             holder.team = spawner.GetComponent<Unit>().Team;
             return holder;
         }

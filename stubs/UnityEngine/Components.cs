@@ -114,6 +114,7 @@ namespace UnityEngine
         public Transform transform;
     }
 
+    /// <summary>Only named by the plug-in's files (an alias); nothing of it is called.</summary>
     public static class Physics { }
 
     public static class Resources
@@ -125,7 +126,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width => 1920;
-        public static int height => 1080;
     }
 
     public class GUIStyleState

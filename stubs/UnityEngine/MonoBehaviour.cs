@@ -62,8 +62,7 @@ namespace UnityEngine
         internal bool Ready => waitFor is WaitUntil until ? until.predicate() : !(waitFor is WaitForSeconds) || Time.time + 1e-4f >= resumeAt;
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) => this.seconds = seconds;
