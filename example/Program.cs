@@ -55,5 +55,5 @@ Report("秦王 hits 财神 below half health with JJ");
 terracotta.data.healthHandler.TakeDamage(terracotta.data.maxHealth);
 for (int frame = 0; frame < 15; frame++) EngineHost.Step(0.1f);
 Report("兵马俑 killed, 1.5 s later");
-for (int frame = 0; frame < 20; frame++) EngineHost.Step(0.1f);
-Console.WriteLine($"  秦王's pulses: heal effects on {Object.FindObjectsOfType<UnitEffectBase>().Count(e => e.effectID == 1)} allies, fire on {Object.FindObjectsOfType<UnitEffectBase>().Count(e => e.effectID == 6)} enemies");
+for (int frame = 0; frame < 80; frame++) EngineHost.Step(0.1f);
+Console.WriteLine($"  {Time.time:0.0} s in, 秦王's pulses (one every 3 s): heal effects on {Object.FindObjectsOfType<UnitEffectBase>().Count(e => e.effectID == 1)} allies, fire on {Object.FindObjectsOfType<UnitEffectBase>().Count(e => e.effectID == 6)} enemies");
