@@ -19,9 +19,8 @@ public class 瘫痪 : CollisionWeaponEffect
         // here.
         unit = hitTransform.transform.root.gameObject.GetComponent<Unit>();
         unitBlueprint = unit.unitBlueprint;
-        // Reading both weapons throws if either hand is empty.
-        weapon1 = unit.data.weaponHandler.rightWeapon.gameObject;
-        weapon2 = unit.data.weaponHandler.leftWeapon.gameObject;
+        weapon1 = unit.data.weaponHandler.rightWeapon?.gameObject;
+        weapon2 = unit.data.weaponHandler.leftWeapon?.gameObject;
 
         if (unit.GetComponentInChildren<StandingHandler>())
         {

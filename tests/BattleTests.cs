@@ -16,14 +16,18 @@ public class BattleTests
     public void SLSG_paralyses_the_unit_it_hits()
     {
         Game.Battle();
-        Unit monkeyKing = Game.Spawn("孙悟空"), target = Game.Spawn("财神", Team.Blue, 2);
+        Unit monkeyKing = Game.Spawn("孙悟空"), wealth = Game.Spawn("财神", Team.Blue, 2), archer = Game.Spawn("后羿", Team.Blue, 3);
         Game.Frames(0.1f);
-        monkeyKing.WeaponHandler.rightWeapon.Hit(target.transform, 1);
-        Game.Frames(0.1f);
-        Assert.Null(target.GetComponentInChildren<MovementHandler>());
-        Assert.Null(target.GetComponentInChildren<WeaponHandler>());
-        Assert.Null(target.GetComponentInChildren<AnimationHandler>());
-        Assert.All(target.data.allRigs.AllRigs, rig => Assert.True(rig.IsSleeping()));
+        Assert.Null(archer.WeaponHandler.leftWeapon);
+        foreach (Unit target in new[] { wealth, archer })
+        {
+            monkeyKing.WeaponHandler.rightWeapon.Hit(target.transform, 1);
+            Game.Frames(0.1f);
+            Assert.Null(target.GetComponentInChildren<MovementHandler>());
+            Assert.Null(target.GetComponentInChildren<WeaponHandler>());
+            Assert.Null(target.GetComponentInChildren<AnimationHandler>());
+            Assert.All(target.data.allRigs.AllRigs, rig => Assert.True(rig.IsSleeping()));
+        }
         Assert.NotNull(monkeyKing.GetComponentInChildren<MovementHandler>());
     }
 
