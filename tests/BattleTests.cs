@@ -81,17 +81,20 @@ public class BattleTests
     public void The_king_heals_allies_and_burns_near_enemies_every_three_seconds()
     {
         Game.Battle();
-        Unit king = Game.Spawn("秦王"), near = Game.Spawn("孙悟空", Team.Blue, 10), far = Game.Spawn("财神", Team.Blue, 20);
+        Unit king = Game.Spawn("秦王"), ally = Game.Spawn("道长", Team.Red, 40), near = Game.Spawn("后羿", Team.Blue, 12), far = Game.Spawn("圣僧侣", Team.Blue, 30);
         UnitEffectBase Effect(Unit unit, int id) => unit.GetComponentsInChildren<UnitEffectBase>().SingleOrDefault(e => e.effectID == id);
         Game.Frames(2.9f);
         Assert.Null(Effect(king, 1));
-        Game.Frames(0.5f);
-        Assert.Equal("1_E_Heal(Clone)", Effect(king, 1).name);
-        Game.Frames(2.5f);
         Assert.Null(Effect(near, 6));
         Game.Frames(0.5f);
+        Assert.Equal(("1_E_Heal(Clone)", "1_E_Heal(Clone)"), (Effect(king, 1).name, Effect(ally, 1).name));
         Assert.Equal(Team.Red, Effect(near, 6).GetComponent<TeamHolder>().team);
         Assert.Null(Effect(far, 6));
+        Unit late = Game.Spawn("兵马俑", Team.Red, 50);
+        Game.Frames(2.4f);
+        Assert.Null(Effect(late, 1));
+        Game.Frames(0.8f);
+        Assert.NotNull(Effect(late, 1));
     }
 
     [Fact]

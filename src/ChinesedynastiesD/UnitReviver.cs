@@ -186,11 +186,11 @@ namespace ChinesedynastiesD {
         {
             if (GetComponent<Unit>().unitBlueprint.Entity.Name == "秦王")
             {
-                // Time accumulates until it reaches needC; each pulse starts the count again.
+                // Time accumulates until it reaches needC; the count starts again only when a
+                // pass has run to its end, so a pass cut short goes on the next frame.
                 this.nowC += Time.deltaTime;
                 if (this.nowC >= this.needC)
                 {
-                    this.nowC = 0;
                     // A distance of 999 effectively covers every allied unit, including this unit
                     // itself.
                     foreach (Unit unit in (from unit in UnityEngine.Object.FindObjectsOfType<Unit>().Cast<Unit>()
@@ -237,6 +237,7 @@ namespace ChinesedynastiesD {
                         }
 
                     }
+                    this.nowC = 0;
 
                 }
 
