@@ -146,7 +146,8 @@ public class BattleTests
         Assert.Equal(startHeight + 7.9f, atom.position.y, 1);
         Assert.Empty(atom.GetComponentsInChildren<Explosion>());
         Game.Frames(0.5f);
-        Assert.Contains(atom.GetComponentsInChildren<Explosion>(), e => e.damage == 25 && e.radius == 14);
+        Explosion explosion = Assert.Single(atom.GetComponentsInChildren<Explosion>());
+        Assert.Equal((25f, 14f), (explosion.damage, explosion.radius));
         Game.Frames(2);
         Assert.False(atom);
         Explosion closing = Assert.Single(Object.FindObjectsOfType<Explosion>(), e => e.transform.parent == null && e.name == "E_Explosion_MGL(Clone)");

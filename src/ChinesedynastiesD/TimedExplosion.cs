@@ -26,7 +26,7 @@ namespace ChinesedynastiesD {
             this.gameObject.transform.Rotate(Vector3.up * (Time.deltaTime * 180));
             float num = Time.deltaTime * 1;
             time += Time.deltaTime;
-            if (time >= C)
+            if (time >= C && time - Time.deltaTime < C)
             {
 
                 var bo = GameObject.Instantiate((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["explosions"]["E_Explosion_MGL"], transform);
@@ -34,8 +34,8 @@ namespace ChinesedynastiesD {
                 // Moves the explosion 5 units down, below the rising object.
                 bo.transform.position = new Vector3(bo.transform.position.x, bo.transform.position.y - 5, bo.transform.position.z);
 
-                // Each new explosion takes its damage from the prefab value times 25, and its
-                // radius times 14 to match the 14× scale.
+                // The explosion takes its damage from the prefab value times 25, and its radius
+                // times 14 to match the 14× scale.
                 bo.GetComponentInChildren<Explosion>().damage *= 25;
                 bo.GetComponentInChildren<Explosion>().radius *= 14;
             }
