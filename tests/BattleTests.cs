@@ -46,6 +46,8 @@ public class BattleTests
         Assert.Equal(Team.Red, converted.Team);
         Assert.Equal("Humanoid(Clone)", converted.name);
         Assert.All(Colors(converted.gameObject), c => Assert.Equal(new Color(2, 1.686274504f, 0), c));
+        king.WeaponHandler.rightWeapon.Hit(target.transform, 1);
+        Assert.Single(Game.Alive("孙悟空"));
     }
 
     [Fact]

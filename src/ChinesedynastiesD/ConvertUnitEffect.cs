@@ -22,8 +22,10 @@ namespace ChinesedynastiesD {
     public class ConvertUnitEffect : CollisionWeaponEffect {
         public override void DoEffect(Transform hitTransform, Collision collision) {
             Unit x = hitTransform.transform.root.GetComponent<Unit>();
-            // For example, with maxHealth 1000, any unit with health under 500 is converted.
-            if (x.data.health < x.data.maxHealth * 0.5f || x.data.Dead) {
+            // For example, with maxHealth 1000, any unit with health under 500 is converted. A
+            // body carries a ConvertedMarker once converted, so further hits don't convert it again.
+            if ((x.data.health < x.data.maxHealth * 0.5f || x.data.Dead) && !x.GetComponent<ConvertedMarker>()) {
+                x.gameObject.AddComponent<ConvertedMarker>();
                 x.dead = true;
                 x.data.Dead = true;
 
@@ -51,5 +53,7 @@ namespace ChinesedynastiesD {
 
 
 
+    }
+    public class ConvertedMarker : MonoBehaviour {
     }
 }
