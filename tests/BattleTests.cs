@@ -166,10 +166,10 @@ public class BattleTests
         Assert.Equal((9999999f, 9999999f), (taunt.GetComponent<UnitDontFallForSeconds>().seconds, taunt.GetComponent<UnitDontTakeDamageForSeconds>().seconds));
         Assert.Equal((12, 90f), (taunt.GetComponent<SpawnObject>().numberToSpawn, taunt.GetComponent<SpawnObject>().spread));
         SpawnObject tornado = Game.Child(daoist, "Move_RedJade_Tornado(Clone)").GetComponent<SpawnObject>();
-        Assert.Equal((5, 25f, true, 2.25f), (tornado.numberToSpawn, tornado.spread, tornado.followMe, tornado.objectToSpawn.transform.localScale.x));
+        Assert.Equal((5, 25f, true, 1.5f), (tornado.numberToSpawn, tornado.spread, tornado.followMe, tornado.objectToSpawn.transform.localScale.x));
         Assert.All(Colors(tornado.objectToSpawn), c => Assert.Equal(new Color(9, 9, 0), c));
         SpawnObject greenTornado = Game.Child(guanYu, "Move_RedJade_Tornado(Clone)").GetComponent<SpawnObject>();
-        Assert.Equal((1, 2.25f), (greenTornado.numberToSpawn, greenTornado.objectToSpawn.transform.localScale.x));
+        Assert.Equal((1, 1.5f), (greenTornado.numberToSpawn, greenTornado.objectToSpawn.transform.localScale.x));
         Assert.All(Colors(greenTornado.objectToSpawn), c => Assert.Equal(new Color(0, 9, 0), c));
         Assert.All(Colors(Game.Table("explosions", "E_RedJade_Tornado_Gameplay_VB")), c => Assert.Equal(Color.white, c));
         Assert.All(Colors(Game.Child(guanYu, "Superboxer_DodgPunch(Clone)")), c => Assert.Equal(new Color(0, 9, 0), c));

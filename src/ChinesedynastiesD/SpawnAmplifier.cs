@@ -43,9 +43,10 @@ namespace ChinesedynastiesD {
                         }
                     }
                 }
-                // GetComponentsInChildren also returns components on this object itself. Those get
-                // cloned a second time and their scale compounds to 1.5 × 1.5 = 2.25.
+                // GetComponentsInChildren also returns components on this object itself. Those were
+                // done above and are skipped, so their scale stays 1.5 and not 1.5 × 1.5.
                 foreach (var rs in gameObject.GetComponentsInChildren<SpawnObject>()) {
+                    if (rs.gameObject == gameObject) continue;
                     rs.objectToSpawn = Instantiate(rs.objectToSpawn, collection.transform);
                     rs.followMe = true;
                     rs.numberToSpawn = 5;
@@ -88,6 +89,7 @@ namespace ChinesedynastiesD {
                 }
                 foreach (var rs in gameObject.GetComponentsInChildren<SpawnObject>())
                 {
+                    if (rs.gameObject == gameObject) continue;
                     rs.objectToSpawn = Instantiate(rs.objectToSpawn, collection.transform);
                     rs.followMe = true;
                     rs.objectToSpawn.transform.localScale *= 1.5f;
