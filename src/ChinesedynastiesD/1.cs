@@ -8,13 +8,15 @@ namespace ChinesedynastiesD
     /// </summary>
     public class DaoistMasterBlast : MonoBehaviour
     {
+        GameObject holder;
+
         public void Start()
         {
             if (base.transform.root.GetComponent<Unit>().unitBlueprint.Entity.Name == "道长")
             {
                 // Inactive, unsaved holder so the cloned prefab stays dormant and the shared asset
-                // is not modified for every other user of it.
-                GameObject gameObject = new GameObject();            
+                // is not modified for every other user of it; OnDestroy removes it.
+                GameObject gameObject = holder = new GameObject();            
                 gameObject.SetActive(false);
                 gameObject.hideFlags = HideFlags.DontSave;
                 base.GetComponent<SpawnObject>().objectToSpawn = Object.Instantiate<GameObject>(base.GetComponent<SpawnObject>().objectToSpawn, gameObject.transform);
@@ -42,6 +44,11 @@ namespace ChinesedynastiesD
                 atom.transform.rotation = base.transform.rotation;
                 atom.AddComponent<TimedExplosion>();
             }
+        }
+
+        public void OnDestroy()
+        {
+            Object.Destroy(holder);
         }
     }
     public class DaoistEnhancer : MonoBehaviour

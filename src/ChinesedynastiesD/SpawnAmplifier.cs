@@ -18,12 +18,14 @@ namespace ChinesedynastiesD {
     /// its prefab instead of the shared one.
     /// </summary>
     public class SpawnAmplifier : MonoBehaviour {
+        GameObject collection;
 
         void Start() {
             if (transform.root.GetComponent<Unit>().unitBlueprint.Entity.Name == "道士" || transform.root.GetComponent<Unit>().unitBlueprint.Entity.Name == "道长") {
                 // An inactive holder keeps the prefab copies from being live in the scene.
-                // DontSave keeps them out of saved data.
-                GameObject collection = new GameObject();
+                // DontSave keeps them out of saved data and alive past scene loads, so OnDestroy
+                // removes the holder.
+                collection = new GameObject();
                 collection.SetActive(false);
                 collection.hideFlags = HideFlags.DontSave;
 
@@ -67,7 +69,7 @@ namespace ChinesedynastiesD {
             // with a green tint.
             if (transform.root.GetComponent<Unit>().unitBlueprint.Entity.Name == "武圣 关羽")
             {
-                GameObject collection = new GameObject();
+                collection = new GameObject();
                 collection.SetActive(false);
                 collection.hideFlags = HideFlags.DontSave;
 
@@ -104,6 +106,10 @@ namespace ChinesedynastiesD {
                     }
                 }
             }
+        }
+
+        void OnDestroy() {
+            Destroy(collection);
         }
     }
 }
