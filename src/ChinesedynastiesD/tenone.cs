@@ -20,8 +20,7 @@ namespace ChinesedynastiesD
                 name = "s",
                 hideFlags = HideFlags.DontSave
             };
-            // The marker object is never destroyed, so every call leaves one more object in the
-            // scene.
+            // The marker serves only this call and is destroyed at its end.
             s.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 4.5f, base.transform.position.z - 5);
             ways1 = s.transform;
             float num = 2;
@@ -32,6 +31,7 @@ namespace ChinesedynastiesD
             {
                 tagret.localPosition = ways1.localPosition;
             }
+            Object.Destroy(s);
             // Each call adds another tentwo, and each one drives the upward drift.
             base.gameObject.AddComponent<tentwo>();
         }
@@ -47,7 +47,9 @@ namespace ChinesedynastiesD
                 hideFlags = HideFlags.DontSave
             };
             s.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 4.5f, base.transform.position.z - 4.5f);
-            // Ping places its marker 4.5 back instead of 5 and does not use it.
+            // Ping places its marker 4.5 back instead of 5 and does not use it, so it is
+            // destroyed again.
+            Object.Destroy(s);
             base.gameObject.AddComponent<tentwo>();
         }
 
