@@ -228,6 +228,6 @@ public class BattleTests
         new GameObject("field").AddComponent<tenfive>();
         Game.Frames(0.1f);
         Light light = Assert.Single(Object.FindObjectsOfType<Light>(), l => l.name == "light");
-        Assert.Equal((new Color(0.1f, 0.1f, 0.1f), 1000f), (light.color, light.transform.localScale.x));
+        Assert.Equal((new Color(0.1f, 0.1f, 0.1f), 10000f), (light.color, light.range));
     }
 }

@@ -109,8 +109,8 @@ namespace ChinesedynastiesD
             };
             Light lights = light.AddComponent<Light>();
             lights.color = new Color(0.1f, 0.1f, 0.1f);
-            // Light range does not depend on transform scale; the light is created at the origin.
-            lights.transform.localScale *= 1000;
+            // The range is 1000 times the default; the light is created at the origin.
+            lights.range *= 1000;
         }
     }
 
