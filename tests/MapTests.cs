@@ -23,7 +23,7 @@ public class MapTests
         EngineHost.LoadScene("SG_Lake", grid, map, water);
         RecastGraph graph = grid.GetComponent<AstarPath>().scannedGraph;
         Assert.True(grid.activeSelf);
-        Assert.Equal(new Vector3(80, 40, 80), graph.forcedBoundsSize);
+        Assert.Equal(new Vector3(160, 80, 160), graph.forcedBoundsSize);
         Assert.Equal((0.1f, 0.3f, 0.2f), (graph.minRegionSize, graph.characterRadius, graph.cellSize));
         Assert.Same(material, water.GetComponent<MeshRenderer>().material);
 

@@ -38,9 +38,9 @@ namespace ChinesedynastiesDD
                     componentInChildren.data.recastGraph.minRegionSize = 0.1f;
                     componentInChildren.data.recastGraph.characterRadius = 0.3f;
                     componentInChildren.data.recastGraph.cellSize = 0.2f;
-                    // Bounds come from the map's radius: with radius 100 and Y multiplier 0.5 the
-                    // box is 100 by 50 by 100.
-                    componentInChildren.data.recastGraph.forcedBoundsSize = new Vector3(gameObject2.GetComponent<MapSettings>().m_mapRadius, gameObject2.GetComponent<MapSettings>().m_mapRadius * gameObject2.GetComponent<MapSettings>().mapRadiusYMultiplier, gameObject2.GetComponent<MapSettings>().m_mapRadius);
+                    // Bounds span twice the map's radius: with radius 100 and Y multiplier 0.5 the
+                    // box is 200 by 100 by 200.
+                    componentInChildren.data.recastGraph.forcedBoundsSize = new Vector3(gameObject2.GetComponent<MapSettings>().m_mapRadius, gameObject2.GetComponent<MapSettings>().m_mapRadius * gameObject2.GetComponent<MapSettings>().mapRadiusYMultiplier, gameObject2.GetComponent<MapSettings>().m_mapRadius) * 2;
                     // Scan must come after the graph settings, or the navmesh is built with
                     // default values.
                     componentInChildren.Scan();
