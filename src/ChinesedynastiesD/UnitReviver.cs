@@ -243,5 +243,9 @@ namespace ChinesedynastiesD {
 
             }
         }
+        // The pool is HideAndDontSave, so it would outlive the scene; it goes with this component.
+        void OnDestroy() {
+            Object.Destroy(this.AssetPool);
+        }
     }
 }
