@@ -135,7 +135,7 @@ namespace Chinesedynasties
         /// Loaded once when the type is first used; every later asset lookup depends on this bundle
         /// having loaded.
         /// </summary>
-        public static AssetBundle MainBundle = AssetBundle.LoadFromMemory(Chinesedynasties.iSOhzXiIOsUMh.Resources.GodBytes);
+        public static AssetBundle MainBundle = AssetBundle.LoadFromMemory(Chinesedynasties.Properties.Resources.GodBytes);
     }
     public class LoaderBootstrapper : MonoBehaviour
     {

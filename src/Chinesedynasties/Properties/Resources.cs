@@ -1,4 +1,4 @@
-namespace Chinesedynasties.iSOhzXiIOsUMh
+namespace Chinesedynasties.Properties
 {
     /// <summary>
     /// Strongly typed accessor for the assembly's embedded resources; the bundle bytes are read
