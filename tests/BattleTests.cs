@@ -116,7 +116,7 @@ public class BattleTests
         Unit copy = Assert.Single(copies, u => !u.GetComponent<CloneMarker>());
         Assert.Equal((2.5f, 5f, Team.Red), (giant.transform.localScale.x, copy.transform.position.x, copy.Team));
         Assert.Equal(45, copy.data.health, 3);
-        Assert.Null(copy.GetComponent<eight>());
+        Assert.Null(copy.GetComponent<LastStand>());
         Assert.False(enemy.data.allRigs.AllRigs[0].useGravity);
         Game.Frames(0.1f);
         giant.data.health = 1;
@@ -214,18 +214,18 @@ public class BattleTests
     }
 
     [Fact]
-    public void A_tenone_effect_drifts_for_four_seconds_and_tenfive_lights_the_field()
+    public void A_drift_effect_drifts_for_four_seconds_and_the_dim_light_reaches_the_field()
     {
         Game.Battle();
-        UnitEffectBase effect = tenone.CreateInstance();
+        UnitEffectBase effect = DriftEffect.CreateInstance();
         effect.DoEffect();
-        Assert.NotNull(effect.GetComponent<tentwo>());
+        Assert.NotNull(effect.GetComponent<Drift>());
         Game.Frames(4.5f);
         Vector3 after = effect.transform.position;
         Assert.InRange(after.y, 31, 34);
         Game.Frames(1);
         Assert.Equal(after, effect.transform.position);
-        new GameObject("field").AddComponent<tenfive>();
+        new GameObject("field").AddComponent<DimLight>();
         Game.Frames(0.1f);
         Light light = Assert.Single(Object.FindObjectsOfType<Light>(), l => l.name == "light");
         Assert.Equal((new Color(0.1f, 0.1f, 0.1f), 10000f), (light.color, light.range));

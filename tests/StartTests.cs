@@ -50,7 +50,7 @@ public class StartTests
         Assert.Equal(150, Game.Hero("后羿").RightWeapon.GetComponent<RangeWeapon>().ObjectToSpawn.GetComponent<Light>().range);
         Assert.Same(Game.Table("weapons", "Gladius"), Game.Hero("兵马俑").RightWeapon);
         Assert.NotNull(Game.Hero("兵马俑").UnitBase.GetComponent<UnitReviver>());
-        Assert.NotNull(Game.Hero("兵马俑").UnitBase.GetComponent<eight>());
+        Assert.NotNull(Game.Hero("兵马俑").UnitBase.GetComponent<LastStand>());
         Assert.Equal((5f, 2.86f), (Game.Hero("圣僧侣").massMultiplier, Game.Hero("圣僧侣").damageMultiplier));
         Assert.NotNull(Game.Table("moves", "Superboxer_DodgPunch").GetComponent<ExplosionTint>());
         Assert.NotNull(Game.Table("moves", "Move_RedJade_Tornado").GetComponent<SpawnAmplifier>());
@@ -65,8 +65,8 @@ public class StartTests
         Assert.Same(Game.Table("explosions", "E_Explosion_MGL"), Weapon("后羿弓").GetComponent<RangeWeapon>().ObjectToSpawn.GetComponent<ProjectileHitSpawn>().objectToSpawn.objectToSpawn);
         Assert.NotNull(Weapon("SLSG").GetComponent<瘫痪>());
         Assert.True(Weapon("SLSG").GetComponent<MeleeWeaponDissarm>().enabled);
-        Assert.NotNull(Weapon("元宝").GetComponent<tenfour>());
-        Assert.NotNull(Weapon("金钱风暴").GetComponent<tenthree>());
+        Assert.NotNull(Weapon("元宝").GetComponent<Grow>());
+        Assert.NotNull(Weapon("金钱风暴").GetComponent<EnemyConverter>());
         GameObject flag = Game.Table("effects", "E_Leg_Flag_Stay");
         Assert.Same(flag.GetComponent<UnitEffectBase>(), Weapon("金钱风暴").GetComponentInChildren<AddObjectEffect>().EffectPrefab);
         Assert.Equal(99999, flag.GetComponent<UnitDontWalkFor>().time);

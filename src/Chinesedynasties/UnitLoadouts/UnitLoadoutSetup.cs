@@ -281,7 +281,7 @@ namespace Chinesedynasties.UnitLoadouts {
 				// Both components go on the shared UnitBase prefab, so every unit built on that
 				// base gets them, not only this one.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).UnitBase.AddComponent<UnitReviver>();
-				DatabaseHelper.ReturnBlueprint(blueprint, 1).UnitBase.AddComponent<eight>();
+				DatabaseHelper.ReturnBlueprint(blueprint, 1).UnitBase.AddComponent<LastStand>();
 			}
 
 
@@ -356,10 +356,10 @@ namespace Chinesedynasties.UnitLoadouts {
 				weapon.AddComponent<MeleeWeaponDissarm>().enabled = true;
 			}
 			if (weapon.name == "元宝") {
-				weapon.AddComponent<tenfour>();
+				weapon.AddComponent<Grow>();
 			}
 			if (weapon.name == "金钱风暴") {
-				weapon.AddComponent<tenthree>();
+				weapon.AddComponent<EnemyConverter>();
 				// This is the shared effect prefab from SDic, so the changes below affect every
 				// user of E_Leg_Flag_Stay.
 				GameObject flagEffect = (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["effects"]["E_Leg_Flag_Stay"];

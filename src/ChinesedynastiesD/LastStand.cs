@@ -9,7 +9,7 @@ namespace ChinesedynastiesD
     /// Once-only low-health ability: when the named hero falls to 40% health, it fires explosions,
     /// spawns a copy near each enemy and makes a glowing giant clone.
     /// </summary>
-    public class eight : MonoBehaviour
+    public class LastStand : MonoBehaviour
     {
         bool use;
         Unit unitt;
@@ -36,7 +36,7 @@ namespace ChinesedynastiesD
                     if (expt.Team != unitt.Team)
                     {
                         // The copy spawns at the enemy's position on this unit's team at normal
-                        // size. It is the same blueprint, so it carries its own eight, which is
+                        // size. It is the same blueprint, so it carries its own LastStand, which is
                         // removed below.
                         var NUnit = unitt.unitBlueprint.Spawn(expt.data.mainRig.position, expt.data.mainRig.rotation, unitt.data.team, 1f).First();
                         foreach (Renderer rend in NUnit.GetComponentsInChildren<Renderer>())
@@ -48,8 +48,8 @@ namespace ChinesedynastiesD
                         }
                         // Copies start at 45% of max health, just above the 40% trigger line.
                         NUnit.GetComponent<Unit>().data.health = NUnit.GetComponent<Unit>().data.maxHealth * .45f;
-                        // Removing the copy's eight keeps it from firing the ability again.
-                        Destroy(NUnit.GetComponent<eight>());
+                        // Removing the copy's LastStand keeps it from firing the ability again.
+                        Destroy(NUnit.GetComponent<LastStand>());
                         Destroy(NUnit.GetComponent<Unit>().WeaponHandler.rightWeapon.gameObject.GetComponent<TrailRenderer>());
                         foreach (Rigidbody rigs in expt.data.allRigs.AllRigs)
                         {

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace ChinesedynastiesD
 {
-    public class tenone : UnitEffectBase
+    public class DriftEffect : UnitEffectBase
     {
         public Transform ways1;
         public Transform tagret;
@@ -32,8 +32,8 @@ namespace ChinesedynastiesD
                 tagret.localPosition = ways1.localPosition;
             }
             Object.Destroy(s);
-            // Each call adds another tentwo, and each one drives the upward drift.
-            base.gameObject.AddComponent<tentwo>();
+            // Each call adds another Drift, and each one drives the upward drift.
+            base.gameObject.AddComponent<Drift>();
         }
 
         private float c;
@@ -50,21 +50,21 @@ namespace ChinesedynastiesD
             // Ping places its marker 4.5 back instead of 5 and does not use it, so it is
             // destroyed again.
             Object.Destroy(s);
-            base.gameObject.AddComponent<tentwo>();
+            base.gameObject.AddComponent<Drift>();
         }
 
         public static UnitEffectBase CreateInstance()
         {
             GameObject gameObject = new GameObject
             {
-                name = "tenone",
+                name = "DriftEffect",
                 hideFlags = HideFlags.DontSave
             };
-            return gameObject.AddComponent<tenone>();
+            return gameObject.AddComponent<DriftEffect>();
         }
     }
 
-    public class tentwo : MonoBehaviour
+    public class Drift : MonoBehaviour
     {
         float c = 4;
         public void Update()
@@ -80,7 +80,7 @@ namespace ChinesedynastiesD
         }
     }
 
-    public class tenfour : MonoBehaviour
+    public class Grow : MonoBehaviour
     {
         float C = 1.57f;
 
@@ -98,7 +98,7 @@ namespace ChinesedynastiesD
         }
     }
 
-    public class tenfive : MonoBehaviour
+    public class DimLight : MonoBehaviour
     {
         public void Start()
         {

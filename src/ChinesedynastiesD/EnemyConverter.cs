@@ -9,7 +9,7 @@ namespace ChinesedynastiesD
     /// Holds routines that switch nearby enemies to this unit's team by spawning copies in their
     /// place. Start only runs GO, which only waits, so the other routines are not started here.
     /// </summary>
-    public class tenthree : MonoBehaviour
+    public class EnemyConverter : MonoBehaviour
     {
         Unit unitt;
         bool use;
