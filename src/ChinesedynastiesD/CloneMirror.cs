@@ -12,14 +12,14 @@ namespace ChinesedynastiesD
         public Unit unit;
         public void Update()
         {
-            Rigidbody[] Lsw = this.GetComponent<Unit>().data.allRigs.AllRigs;
-            Rigidbody[] mnh = unit.data.allRigs.AllRigs;
+            Rigidbody[] cloneRigs = this.GetComponent<Unit>().data.allRigs.AllRigs;
+            Rigidbody[] sourceRigs = unit.data.allRigs.AllRigs;
             // Relies on both units having the same rig layout; the source array must be at least
             // as long as the clone's.
-            for (int x = 0; x < Lsw.Length; x++)
+            for (int x = 0; x < cloneRigs.Length; x++)
             {
-                Lsw[x].transform.rotation = mnh[x].transform.rotation;
-                Lsw[x].velocity = mnh[x].velocity;
+                cloneRigs[x].transform.rotation = sourceRigs[x].transform.rotation;
+                cloneRigs[x].velocity = sourceRigs[x].velocity;
 
             }
             this.GetComponent<Unit>().WeaponHandler.rightWeapon.transform.rotation = unit.WeaponHandler.rightWeapon.transform.rotation;

@@ -5,16 +5,16 @@ namespace ChinesedynastiesD
 {
     public class DriftEffect : UnitEffectBase
     {
-        public Transform ways1;
-        public Transform tagret;
+        public Transform waypoint;
+        public Transform target;
         public float verticalOffset;
         public float depthOffset;
 
         public override void DoEffect()
         {
-            // tagret is this effect's own transform, so the MoveTowards below moves the effect
+            // target is this effect's own transform, so the MoveTowards below moves the effect
             // object and not a unit.
-            tagret = base.transform;
+            target = base.transform;
             GameObject s = new GameObject()
             {
                 name = "s",
@@ -22,14 +22,14 @@ namespace ChinesedynastiesD
             };
             // The marker serves only this call and is destroyed at its end.
             s.transform.position = new Vector3(base.transform.position.x, base.transform.position.y + 4.5f, base.transform.position.z - 5);
-            ways1 = s.transform;
+            waypoint = s.transform;
             float num = 2;
             // Runs once per call, so it moves at most 2 * deltaTime toward the marker and does not
             // reach it.
-            tagret.localPosition = Vector3.MoveTowards(tagret.localPosition, ways1.localPosition, num * Time.deltaTime);
-            if (Vector3.Distance(ways1.localPosition, tagret.localPosition) < 0.01f)
+            target.localPosition = Vector3.MoveTowards(target.localPosition, waypoint.localPosition, num * Time.deltaTime);
+            if (Vector3.Distance(waypoint.localPosition, target.localPosition) < 0.01f)
             {
-                tagret.localPosition = ways1.localPosition;
+                target.localPosition = waypoint.localPosition;
             }
             Object.Destroy(s);
             // Each call adds another Drift, and each one drives the upward drift.
@@ -40,7 +40,7 @@ namespace ChinesedynastiesD
 
         public override void Ping()
         {
-            tagret = base.transform;
+            target = base.transform;
             GameObject s = new GameObject()
             {
                 name = "s",

@@ -24,21 +24,21 @@ namespace ChinesedynastiesD
                 // size and with 25 times the damage, so one trigger can do huge total damage.
                 for (int x = 0; x < 300; x++)
                 {
-                    var Explosion = Instantiate((GameObject)((Dictionary<string, object>)SLMALoader.SDic["explosions"])["E_Shout"], unitt.data.mainRig.position, base.transform.rotation, base.transform);
-                    Explosion.transform.localScale *= 2f;
-                    Explosion.transform.rotation = Random.rotation;
-                    Explosion.GetComponentInChildren<Explosion>().damage *= 25;
+                    var explosion = Instantiate((GameObject)((Dictionary<string, object>)SLMALoader.SDic["explosions"])["E_Shout"], unitt.data.mainRig.position, base.transform.rotation, base.transform);
+                    explosion.transform.localScale *= 2f;
+                    explosion.transform.rotation = Random.rotation;
+                    explosion.GetComponentInChildren<Explosion>().damage *= 25;
                 }
                 // With a 999-unit radius the search covers practically the whole field. The team
                 // test here also makes the check inside the loop always true.
-                foreach (Unit expt in FindObjectsOfType<Unit>().Cast<Unit>().Where(new System.Func<Unit, bool>(unit => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 999f && unit != unitt && unit.Team != this.unitt.Team)).ToArray())
+                foreach (Unit enemy in FindObjectsOfType<Unit>().Cast<Unit>().Where(new System.Func<Unit, bool>(unit => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 999f && unit != unitt && unit.Team != this.unitt.Team)).ToArray())
                 {
-                    if (expt.Team != unitt.Team)
+                    if (enemy.Team != unitt.Team)
                     {
                         // The copy spawns at the enemy's position on this unit's team at normal
                         // size. It is the same blueprint, so it carries its own LastStand, which is
                         // removed below.
-                        var NUnit = unitt.unitBlueprint.Spawn(expt.data.mainRig.position, expt.data.mainRig.rotation, unitt.data.team, 1f).First();
+                        var NUnit = unitt.unitBlueprint.Spawn(enemy.data.mainRig.position, enemy.data.mainRig.rotation, unitt.data.team, 1f).First();
                         foreach (Renderer rend in NUnit.GetComponentsInChildren<Renderer>())
                         {
                             foreach (Material mat in rend.materials)
@@ -51,7 +51,7 @@ namespace ChinesedynastiesD
                         // Removing the copy's LastStand keeps it from firing the ability again.
                         Destroy(NUnit.GetComponent<LastStand>());
                         Destroy(NUnit.GetComponent<Unit>().WeaponHandler.rightWeapon.gameObject.GetComponent<TrailRenderer>());
-                        foreach (Rigidbody rigs in expt.data.allRigs.AllRigs)
+                        foreach (Rigidbody rigs in enemy.data.allRigs.AllRigs)
                         {
                             // Only the enemy's rigidbodies lose gravity; the copy is left as it
                             // is.
