@@ -58,23 +58,23 @@ namespace Chinesedynasties.UnitLoadouts {
 				// In each entry the m_colors and m_isTeamColor arrays have the same length, with
 				// one slot per colourable part of the prop. All slots here are false, so these
 				// parts keep fixed colours instead of taking the team colour.
-				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, 0.017569423f, 0.35482168f), m_scale = new Vector3(0.54834896f, 1.0879788f, 0.74630135f), m_colors = new int[]{ (int)49, (int)13}, m_isTeamColor = new bool[]{ false, false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)49, (int)49, (int)49}, m_isTeamColor = new bool[]{ false, false, false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)49, (int)49}, m_isTeamColor = new bool[]{ false, false} });
-				propData.Add(new PropItemData() { m_scale = new Vector3(0.7375822f, 1, 0.5176348f), m_colors = new int[]{ (int)47}, m_isTeamColor = new bool[]{ false} });
+				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, 0.017569423f, 0.35482168f), m_scale = new Vector3(0.54834896f, 1.0879788f, 0.74630135f), m_colors = new int[]{ 49, 13}, m_isTeamColor = new bool[]{ false, false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 49, 49, 49}, m_isTeamColor = new bool[]{ false, false, false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 49, 49}, m_isTeamColor = new bool[]{ false, false} });
+				propData.Add(new PropItemData() { m_scale = new Vector3(0.7375822f, 1, 0.5176348f), m_colors = new int[]{ 47}, m_isTeamColor = new bool[]{ false} });
 				// The negative x scale (-0.75) mirrors the second beard copy, and the 0.003 x
 				// offset keeps it from overlapping the first copy exactly.
-				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0.003f, 0, 0), m_scale = new Vector3(-0.75f, 1, 0.52f), m_colors = new int[]{ (int)47}, m_isTeamColor = new bool[]{ false} });
-				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, -0.041083217f, 0), m_scale = new Vector3(1f, 0.7375822f, 1.001519f), m_colors = new int[]{ (int)47}, m_isTeamColor = new bool[]{ false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)49, (int)49, (int)13}, m_isTeamColor = new bool[]{ false, false, false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)6, (int)13}, m_isTeamColor = new bool[]{ false, false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)49, (int)49, (int)13}, m_isTeamColor = new bool[]{ false, false, false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)49, (int)49}, m_isTeamColor = new bool[]{ false, false} });
-				propData.Add(new PropItemData() { m_colors = new int[]{ (int)49, (int)49, (int)49}, m_isTeamColor = new bool[]{ false, false, false} });
+				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0.003f, 0, 0), m_scale = new Vector3(-0.75f, 1, 0.52f), m_colors = new int[]{ 47}, m_isTeamColor = new bool[]{ false} });
+				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, -0.041083217f, 0), m_scale = new Vector3(1f, 0.7375822f, 1.001519f), m_colors = new int[]{ 47}, m_isTeamColor = new bool[]{ false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 49, 49, 13}, m_isTeamColor = new bool[]{ false, false, false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 6, 13}, m_isTeamColor = new bool[]{ false, false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 49, 49, 13}, m_isTeamColor = new bool[]{ false, false, false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 49, 49}, m_isTeamColor = new bool[]{ false, false} });
+				propData.Add(new PropItemData() { m_colors = new int[]{ 49, 49, 49}, m_isTeamColor = new bool[]{ false, false, false} });
 				// A negative y scale (-0.249) flips this belt copy upside down. The next entry is
 				// the upright copy with nearly the same size.
-				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, 0.07331562f, 0.07331562f), m_scale = new Vector3(0.34f, -0.24927312f, 0.32258928f), m_colors = new int[]{ (int)49, (int)13, (int)64}, m_isTeamColor = new bool[]{ false, false, false} });
-				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, 0.0439893f, 0.07f), m_scale = new Vector3(0.34f, 0.25f, 0.32f), m_colors = new int[]{ (int)49, (int)13, (int)64}, m_isTeamColor = new bool[]{ false, false, false} });
+				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, 0.07331562f, 0.07331562f), m_scale = new Vector3(0.34f, -0.24927312f, 0.32258928f), m_colors = new int[]{ 49, 13, 64}, m_isTeamColor = new bool[]{ false, false, false} });
+				propData.Add(new PropItemData() { m_positionOffset = new Vector3(0, 0.0439893f, 0.07f), m_scale = new Vector3(0.34f, 0.25f, 0.32f), m_colors = new int[]{ 49, 13, 64}, m_isTeamColor = new bool[]{ false, false, false} });
 				// Must be assigned after m_props, and with the same count (14), so that each entry
 				// lines up with its prop.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = propData.ToArray();
@@ -158,18 +158,18 @@ namespace Chinesedynasties.UnitLoadouts {
 				// There are 12 entries here, matching the 12 props above in order. The eighth
 				// entry scales the knight shoulder pad to about 0.71 by 0.88 by 0.71.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-		new PropItemData() { m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)49, (int)40, (int)64 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)49, (int)6, (int)64 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64, (int)64, (int)49, (int)40 }, m_isTeamColor = new bool[]{ false, false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64, (int)40 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64, (int)40, (int)49 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64, (int)64 }, m_scale = new Vector3(0.7067369f, 0.88269484f, 0.7067369f), m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)49 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)49 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)-1, (int)64 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64 }, m_positionOffset = new Vector3(0.005f, -0.04108286f, 0.0029064417f), m_scale = new Vector3(-0.46631426f, 0.34015846f, -0.6480846f), m_isTeamColor = new bool[]{ false } }, };
+		new PropItemData() { m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 49, 40, 64 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 49, 6, 64 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 64, 64, 49, 40 }, m_isTeamColor = new bool[]{ false, false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 64, 40 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 64, 40, 49 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 64, 64 }, m_scale = new Vector3(0.7067369f, 0.88269484f, 0.7067369f), m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 49 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 49 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ -1, 64 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 64 }, m_positionOffset = new Vector3(0.005f, -0.04108286f, 0.0029064417f), m_scale = new Vector3(-0.46631426f, 0.34015846f, -0.6480846f), m_isTeamColor = new bool[]{ false } }, };
 
 				// This needs the right weapon to have a RangeWeapon whose ObjectToSpawn is set.
 				// Otherwise GetComponent or ObjectToSpawn returns null and the AddComponent call
@@ -192,50 +192,50 @@ namespace Chinesedynasties.UnitLoadouts {
 				// components mirror a copy, which is how the paired hats and skulls face opposite
 				// ways.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-		new PropItemData() { m_colors = new int[]{ (int)6, (int)6, (int)64 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)6, (int)64 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_scale = new Vector3(1, 1.0322322f, 1), m_colors = new int[]{ (int)6, (int)6 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)6, (int)64 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)6, (int)6, (int)64, (int)64, (int)6 }, m_isTeamColor = new bool[]{ false, false, false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)64, (int)6 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(0, 0.05865264f, 0), m_scale = new Vector3(0.59233844f, 0.8562748f, 0.8782696f), m_colors = new int[]{ (int)64, (int)64, (int)64, (int)64, (int)64, (int)64, (int)64, (int)64 }, m_isTeamColor = new bool[]{ false, false, false, false, false, false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)47 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.003f, -0.195f, 0.06f), m_scale = new Vector3(-0.245f, -0.44f, -0.09821683f), m_colors = new int[]{ (int)47 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0, -0.014663041f, 0.0439893f), m_scale = new Vector3(0.45165104f, -0.09821683f, 0.29768795f), m_colors = new int[]{ (int)47, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(0, -0.014663041f, 0), m_scale = new Vector3(0.7f, 0.7f, 1.0234058f), m_colors = new int[]{ (int)41, (int)47, (int)41, (int)47 }, m_isTeamColor = new bool[]{ false, false, false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(-0.005f, -0.04398924f, -0.014662921f), m_scale = new Vector3(0.9794166f, 0.69348544f, 0.869443f), m_colors = new int[]{ (int)47 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0, 0.061558843f, 0), m_scale = new Vector3(0.7375822f, 0.4296563f, 0.7155874f), m_colors = new int[]{ (int)6, (int)6, (int)64 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.07033765f, -0.061630487f, 0), m_scale = new Vector3(-0.230293f, -0.29627714f, -0.12031913f), m_colors = new int[]{ (int)47, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(-0.07f, -0.06f, -0.002977848f), m_scale = new Vector3(0.17f, -0.3f, -0.12f), m_colors = new int[]{ (int)47, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.011685014f, -0.04f, -0.01f), m_scale = new Vector3(-0.98f, 0.69f, 0.87f), m_colors = new int[]{ (int)47 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0, -0.011756778f, 0), m_scale = new Vector3(1f, 0.5836191f, 1.0455081f), m_colors = new int[]{ (int)64, (int)64, (int)6 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.24f, 0f, -0.02f), m_scale = new Vector3(0.5f, 0.5f, 0.2f), m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.24f, 0f, -0.01f), m_scale = new Vector3(0.5f, 0.5f, -0.2f), m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(-0.24f, 0f, -0.01f), m_scale = new Vector3(0.5f, 0.5f, -0.2f), m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.0f, -0.03f, -0.11439878f), m_scale = new Vector3(0.86955065f, 1.0f, 0.1437253f), m_colors = new int[]{ (int)6 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.0f, -0.026419938f, -0.11f), m_scale = new Vector3(0.87f, 1.0f, -0.14f), m_colors = new int[]{ (int)6 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0, 0.017569423f, 0.09088516f), m_scale = new Vector3(0.15f, -0.15f, 0.055746257f), m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_positionOffset = new Vector3(0.002f, 0.016f, 0.09f), m_scale = new Vector3(-0.15f, -0.15f, 0.06f), m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } }, };
+		new PropItemData() { m_colors = new int[]{ 6, 6, 64 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 6, 64 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_scale = new Vector3(1, 1.0322322f, 1), m_colors = new int[]{ 6, 6 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 6, 64 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 6, 6, 64, 64, 6 }, m_isTeamColor = new bool[]{ false, false, false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 64, 6 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(0, 0.05865264f, 0), m_scale = new Vector3(0.59233844f, 0.8562748f, 0.8782696f), m_colors = new int[]{ 64, 64, 64, 64, 64, 64, 64, 64 }, m_isTeamColor = new bool[]{ false, false, false, false, false, false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 47 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.003f, -0.195f, 0.06f), m_scale = new Vector3(-0.245f, -0.44f, -0.09821683f), m_colors = new int[]{ 47 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0, -0.014663041f, 0.0439893f), m_scale = new Vector3(0.45165104f, -0.09821683f, 0.29768795f), m_colors = new int[]{ 47, 47 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(0, -0.014663041f, 0), m_scale = new Vector3(0.7f, 0.7f, 1.0234058f), m_colors = new int[]{ 41, 47, 41, 47 }, m_isTeamColor = new bool[]{ false, false, false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(-0.005f, -0.04398924f, -0.014662921f), m_scale = new Vector3(0.9794166f, 0.69348544f, 0.869443f), m_colors = new int[]{ 47 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0, 0.061558843f, 0), m_scale = new Vector3(0.7375822f, 0.4296563f, 0.7155874f), m_colors = new int[]{ 6, 6, 64 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.07033765f, -0.061630487f, 0), m_scale = new Vector3(-0.230293f, -0.29627714f, -0.12031913f), m_colors = new int[]{ 47, 47 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(-0.07f, -0.06f, -0.002977848f), m_scale = new Vector3(0.17f, -0.3f, -0.12f), m_colors = new int[]{ 47, 47 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.011685014f, -0.04f, -0.01f), m_scale = new Vector3(-0.98f, 0.69f, 0.87f), m_colors = new int[]{ 47 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0, -0.011756778f, 0), m_scale = new Vector3(1f, 0.5836191f, 1.0455081f), m_colors = new int[]{ 64, 64, 6 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.24f, 0f, -0.02f), m_scale = new Vector3(0.5f, 0.5f, 0.2f), m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.24f, 0f, -0.01f), m_scale = new Vector3(0.5f, 0.5f, -0.2f), m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(-0.24f, 0f, -0.01f), m_scale = new Vector3(0.5f, 0.5f, -0.2f), m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.0f, -0.03f, -0.11439878f), m_scale = new Vector3(0.86955065f, 1.0f, 0.1437253f), m_colors = new int[]{ 6 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.0f, -0.026419938f, -0.11f), m_scale = new Vector3(0.87f, 1.0f, -0.14f), m_colors = new int[]{ 6 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0, 0.017569423f, 0.09088516f), m_scale = new Vector3(0.15f, -0.15f, 0.055746257f), m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_positionOffset = new Vector3(0.002f, 0.016f, 0.09f), m_scale = new Vector3(-0.15f, -0.15f, 0.06f), m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } }, };
 			}
 
 			// The name contains a space and must match exactly, including that space.
 			if (DatabaseHelper.ReturnBlueprint(blueprint, 1).Entity.Name == "武圣 关羽") {
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_props = new GameObject[] { (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_chukonu_hair001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["evil_cleric_beard_001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_redjade_torso001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Belt002"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Ancient_Cape001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_hwacha_pants001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Pirate_Hat005"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Western_ballnchain_hat001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Scarf001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_redjade_torso002"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Farmer_Pants001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_LegArmor001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Medieval_Archer_Wrist001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Halloween_Archer_Glove002"] };
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-		new PropItemData() { m_colors = new int[]{ (int)19, (int)19 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)47, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)67, (int)19, (int)64, (int)19 }, m_isTeamColor = new bool[]{ false, false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)19 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)6, (int)64 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)19 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)19 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)19, (int)19 }, m_isTeamColor = new bool[]{ false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)6 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)19, (int)19, (int)64 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)19, (int)19, (int)47 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)19, (int)64, (int)19 }, m_isTeamColor = new bool[]{ false, false, false } },
-		new PropItemData() { m_colors = new int[]{ (int)19 }, m_isTeamColor = new bool[]{ false } },
-		new PropItemData() { m_colors = new int[]{ (int)64 }, m_isTeamColor = new bool[]{ false } }, };
+		new PropItemData() { m_colors = new int[]{ 19, 19 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 47, 47 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 67, 19, 64, 19 }, m_isTeamColor = new bool[]{ false, false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 19 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 6, 64 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 19 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 19 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 19, 19 }, m_isTeamColor = new bool[]{ false, false } },
+		new PropItemData() { m_colors = new int[]{ 6 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 19, 19, 64 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 19, 19, 47 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 19, 64, 19 }, m_isTeamColor = new bool[]{ false, false, false } },
+		new PropItemData() { m_colors = new int[]{ 19 }, m_isTeamColor = new bool[]{ false } },
+		new PropItemData() { m_colors = new int[]{ 64 }, m_isTeamColor = new bool[]{ false } }, };
 				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Superboxer_DodgPunch"]).AddComponent<ExplosionTint>();
 				// The moves list is assigned after the prefab gets its component. The array holds
 				// references to the same prefab, so both orders leave the component on the spawned
@@ -248,7 +248,7 @@ namespace Chinesedynasties.UnitLoadouts {
 				// The weapon is replaced by the game's Gladius prefab. RightWeaponData below gives
 				// its four colour slots the value 51.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).RightWeapon = (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["weapons"]["Gladius"];
-				DatabaseHelper.ReturnBlueprint(blueprint, 1).RightWeaponData = new PropItemData() { m_colors = new int[]{ (int)51, (int)51, (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false, false, false } };
+				DatabaseHelper.ReturnBlueprint(blueprint, 1).RightWeaponData = new PropItemData() { m_colors = new int[]{ 51, 51, 51, 51 }, m_isTeamColor = new bool[]{ false, false, false, false } };
 				// Unsets two-handed holding to go with the single Gladius in the right hand.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).holdinigWithTwoHands = false;
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_props = new GameObject[] {
@@ -266,17 +266,17 @@ namespace Chinesedynasties.UnitLoadouts {
 				// There are 11 entries, one for each prop above. Every slot uses colour 51 and
 				// none uses the team colour.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)51 }, m_isTeamColor = new bool[]{ false } },
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)51 }, m_isTeamColor = new bool[]{ false } },
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51, (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)51 }, m_isTeamColor = new bool[]{ false } },
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)51 }, m_isTeamColor = new bool[]{ false } },
-				new PropItemData() { m_colors = new int[]{ (int)51, (int)51, (int)51 }, m_isTeamColor = new bool[]{ false, false, false } }, };
+				new PropItemData() { m_colors = new int[]{ 51, 51 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 51 }, m_isTeamColor = new bool[]{ false } },
+				new PropItemData() { m_colors = new int[]{ 51, 51 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 51 }, m_isTeamColor = new bool[]{ false } },
+				new PropItemData() { m_colors = new int[]{ 51, 51, 51, 51 }, m_isTeamColor = new bool[]{ false, false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 51, 51 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 51 }, m_isTeamColor = new bool[]{ false } },
+				new PropItemData() { m_colors = new int[]{ 51, 51 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 51, 51, 51 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 51 }, m_isTeamColor = new bool[]{ false } },
+				new PropItemData() { m_colors = new int[]{ 51, 51, 51 }, m_isTeamColor = new bool[]{ false, false, false } }, };
 				UnityEngine.Debug.LogError("six");
 				// Both components go on the shared UnitBase prefab, so every unit built on that
 				// base gets them, not only this one.
@@ -291,10 +291,10 @@ namespace Chinesedynasties.UnitLoadouts {
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).damageMultiplier = 2.86f;
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_props = new GameObject[] { (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Hat001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Necklace"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_hwacha_shirt001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Shoes003"] };
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-				new PropItemData() { m_colors = new int[]{ (int)-1, (int)49, (int)-1 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)62 }, m_isTeamColor = new bool[]{ false } },
-				new PropItemData() { m_colors = new int[]{ (int)49, (int)40, (int)40 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)-1, (int)-1 }, m_isTeamColor = new bool[]{ false, false } }, };
+				new PropItemData() { m_colors = new int[]{ -1, 49, -1 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 62 }, m_isTeamColor = new bool[]{ false } },
+				new PropItemData() { m_colors = new int[]{ 49, 40, 40 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ -1, -1 }, m_isTeamColor = new bool[]{ false, false } }, };
 			}
 
 			// This branch and the next one use the same outfit, except that the next one adds a
@@ -304,14 +304,14 @@ namespace Chinesedynasties.UnitLoadouts {
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).MovementComponents = new System.Collections.Generic.List<Landfall.TABS.AI.Components.Modifiers.IMovementComponent>() { new Landfall.TABS.AI.Components.Modifiers.KeepRangedDistance() { } };
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_props = new GameObject[] { (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_hwacha_hair001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Hair006"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_hwacha_shirt001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_doboktop001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["WrappingPants001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["asia_redjade_shoes001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Clothing001"], (GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["clothes"]["Asia_Pants002"] };
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-				new PropItemData() { m_colors = new int[]{ (int)47, (int)47, (int)40 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)47, (int)40, (int)40 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)40, (int)-1 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)47, (int)40 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)40 }, m_isTeamColor = new bool[]{ false, false } }, };
+				new PropItemData() { m_colors = new int[]{ 47, 47, 40 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 47 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 47, 40, 40 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 40, -1 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 47, 40 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 47 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 47 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 40 }, m_isTeamColor = new bool[]{ false, false } }, };
 				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_RedJade_Tornado"]).AddComponent<SpawnAmplifier>();
 				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_Vacuumtaunt other"]).AddComponent<DaoistEnhancer>();
 				// The components are added to these move prefabs first, and then the prefabs are
@@ -325,15 +325,15 @@ namespace Chinesedynasties.UnitLoadouts {
 				// There are 9 entries to match 9 props. The eighth entry belongs to the moustache,
 				// which the previous branch does not have.
 				DatabaseHelper.ReturnBlueprint(blueprint, 1).m_propData = new PropItemData[] {
-				new PropItemData() { m_colors = new int[]{ (int)47, (int)47, (int)40 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)47, (int)40, (int)40 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)40, (int)-1 }, m_isTeamColor = new bool[]{ false, false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)47, (int)40 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)47 }, m_isTeamColor = new bool[]{ false, false } },
-				new PropItemData() { m_colors = new int[]{ (int)47 }, m_isTeamColor = new bool[]{ false } },
-				new PropItemData() { m_colors = new int[]{ (int)40, (int)40 }, m_isTeamColor = new bool[]{ false, false } }, };
+				new PropItemData() { m_colors = new int[]{ 47, 47, 40 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 47 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 47, 40, 40 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 40, -1 }, m_isTeamColor = new bool[]{ false, false, false } },
+				new PropItemData() { m_colors = new int[]{ 47, 40 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 47 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 40, 47 }, m_isTeamColor = new bool[]{ false, false } },
+				new PropItemData() { m_colors = new int[]{ 47 }, m_isTeamColor = new bool[]{ false } },
+				new PropItemData() { m_colors = new int[]{ 40, 40 }, m_isTeamColor = new bool[]{ false, false } }, };
 				((GameObject)((Dictionary<string, Dictionary<string, object>>)SLMALoader.SDic)["moves"]["Move_Firestorm"]).AddComponent<DaoistMasterBlast>();
 				// This list includes "Hover" and "Move_Firestorm", where the previous branch has
 				// "Move_Vacuumtaunt other". Move_Firestorm gets its component on the line above.
