@@ -59,7 +59,6 @@ namespace ChinesedynastiesD
             // make its fall and damage immunity last for any real battle.
             if (base.transform.root.GetComponent<Unit>().unitBlueprint.Entity.Name == "道士")
             {
-                GameObject gameObject = base.gameObject;
                 gameObject.GetComponent<UnitDontFallForSeconds>().seconds = 9999999f;
                 gameObject.GetComponent<UnitDontTakeDamageForSeconds>().seconds = 9999999f;
                 // Twelve spawned objects spread across 90 degrees.

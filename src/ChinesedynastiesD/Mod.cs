@@ -37,7 +37,6 @@ namespace ChinesedynastiesD
 				}
 			}
 
-			GameObject gameObject = base.gameObject;
 			if (index == 0)
 			{
 				foreach (Renderer renderer in gameObject.GetComponentsInChildren<Renderer>())
@@ -204,7 +203,6 @@ namespace ChinesedynastiesD
 			if (transform.root.gameObject.GetComponent<Unit>().unitBlueprint.Entity.Name != "孙悟空") return;
 			GameObject[] objectsToSpawnAsChildren = base.gameObject.transform.root.gameObject.GetComponent<Unit>().unitBlueprint.objectsToSpawnAsChildren;
 
-			GameObject gameObject = base.gameObject;
 			List<GameObject> list = new List<GameObject>();
 			for (int i = 0; i < objectsToSpawnAsChildren.Length; i++)
 			{

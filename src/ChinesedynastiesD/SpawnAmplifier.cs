@@ -29,7 +29,6 @@ namespace ChinesedynastiesD {
                 collection.SetActive(false);
                 collection.hideFlags = HideFlags.DontSave;
 
-                GameObject gameObject = this.gameObject;
                 foreach (var rs in gameObject.GetComponents<SpawnObject>()) {
                     // Scaling and recolouring are done on this copy, never on the original prefab.
                     rs.objectToSpawn = Instantiate(rs.objectToSpawn, collection.transform);
@@ -73,7 +72,6 @@ namespace ChinesedynastiesD {
                 collection.SetActive(false);
                 collection.hideFlags = HideFlags.DontSave;
 
-                GameObject gameObject = this.gameObject;
                 foreach (var rs in gameObject.GetComponents<SpawnObject>())
                 {
                     rs.objectToSpawn = Instantiate(rs.objectToSpawn, collection.transform);

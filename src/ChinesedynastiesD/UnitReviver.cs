@@ -62,7 +62,6 @@ namespace ChinesedynastiesD {
             GameObject gameObject = new GameObject();
             gameObject.name = "s";
             gameObject.hideFlags = HideFlags.DontSave;
-            GameObject x = gameObject;
             Unit baseu = this.transform.root.GetComponentInParent<Unit>();
             string guid = Guid.NewGuid().ToString();
 
@@ -71,7 +70,7 @@ namespace ChinesedynastiesD {
             ServiceLocator.GetService<ParticlePlayer>().PlayEffect(3, baseu.GetComponent<Unit>().data.head.position, Vector3.up, null);
             // Clones the blueprint under the temporary object so that fields can be copied onto it
             // without touching the shared original.
-            UnitBlueprint unitBlueprint = Object.Instantiate<UnitBlueprint>(this.GetComponent<Unit>().unitBlueprint, x.transform);
+            UnitBlueprint unitBlueprint = Object.Instantiate<UnitBlueprint>(this.GetComponent<Unit>().unitBlueprint, gameObject.transform);
             this.sounds.PlayDeathSound(3, baseu.data.head.position);
             this.sounds.PlayVocalSound(1, 3, baseu.data.head.position);
             unitBlueprint.UnitBase = this.GetComponent<Unit>().unitBlueprint.UnitBase;
