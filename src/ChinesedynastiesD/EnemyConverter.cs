@@ -11,11 +11,11 @@ namespace ChinesedynastiesD
     /// </summary>
     public class EnemyConverter : MonoBehaviour
     {
-        Unit unitt;
+        Unit owner;
         bool use;
         public void Start()
         {
-            unitt = this.transform.root.transform.root.GetComponent<Unit>();
+            owner = this.transform.root.transform.root.GetComponent<Unit>();
             use = false;
             StartCoroutine("GO");
             Debug.Log("s");
@@ -24,14 +24,14 @@ namespace ChinesedynastiesD
         /// <summary>
         /// The 4-unit radius and the team check match IsEnemyNearby.
         /// </summary>
-        bool IsEnemyInRange(Unit unit) => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 4f && unit != unitt && unit.Team != this.unitt.Team;
+        bool IsEnemyInRange(Unit unit) => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 4f && unit != owner && unit.Team != this.owner.Team;
 
         public IEnumerator GO()
         {
             yield return new WaitForSeconds(1);
         }
 
-        bool IsEnemyNearby(Unit unit) => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 4f && unit != unitt && unit.Team != this.unitt.Team;
+        bool IsEnemyNearby(Unit unit) => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 4f && unit != owner && unit.Team != this.owner.Team;
 
         /// <summary>
         /// Turns each enemy within 4 units into a copy of this unit's loadout that keeps the
@@ -46,9 +46,9 @@ namespace ChinesedynastiesD
                                    where this.IsEnemyNearby(unit)
                                    select unit).ToArray<Unit>())
             {
-                if (unit.Team != this.unitt.Team)
+                if (unit.Team != this.owner.Team)
                 {
-                    // GetComponent looks on this object, not the root used for unitt, so this
+                    // GetComponent looks on this object, not the root used for owner, so this
                     // component must sit on the Unit object itself.
                     UnitBlueprint versionUnitBlueprint = GameObject.Instantiate(this.GetComponent<Unit>().unitBlueprint, this.gameObject.transform);
                     versionUnitBlueprint.UnitBase = this.GetComponent<Unit>().unitBlueprint.UnitBase;
@@ -64,7 +64,7 @@ namespace ChinesedynastiesD
                     versionUnitBlueprint.RightWeaponData = this.GetComponent<Unit>().unitBlueprint.RightWeaponData;
                     // Spawns on this unit's team at normal size and at the enemy's position; index
                     // 0 is taken to be the unit.
-                    GameObject[] NewUnit = versionUnitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, this.unitt.Team, 1f);
+                    GameObject[] NewUnit = versionUnitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, this.owner.Team, 1f);
                     // Marked dead before the copy so targeting drops the old unit at once.
                     unit.data.Dead = true;
                     Rigidbody[] newRig = NewUnit[0].GetComponent<Unit>().data.allRigs.AllRigs;
@@ -126,9 +126,9 @@ namespace ChinesedynastiesD
                                    where this.IsEnemyNearby(unit)
                                    select unit).ToArray<Unit>())
             {
-                if (unit.Team != this.unitt.Team)
+                if (unit.Team != this.owner.Team)
                 {
-                    GameObject[] NewUnit = unit.unitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, this.unitt.Team, 1f);
+                    GameObject[] NewUnit = unit.unitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, this.owner.Team, 1f);
                     unit.data.Dead = true;
                     Rigidbody[] newRig = NewUnit[0].GetComponent<Unit>().data.allRigs.AllRigs;
                     Rigidbody[] thisrig = unit.data.allRigs.AllRigs;
@@ -180,10 +180,10 @@ namespace ChinesedynastiesD
                                    where this.IsEnemyNearby(unit)
                                    select unit).ToArray<Unit>())
             {
-                if (unit.Team != this.unitt.Team)
+                if (unit.Team != this.owner.Team)
                 {
                     UnitBlueprint versionUnitBlueprint = unit.unitBlueprint;
-                    GameObject[] NewUnit = versionUnitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, this.unitt.Team, 1f);
+                    GameObject[] NewUnit = versionUnitBlueprint.Spawn(unit.data.mainRig.position, unit.data.mainRig.rotation, this.owner.Team, 1f);
                     unit.data.Dead = true;
                     Rigidbody[] newRig = NewUnit[0].GetComponent<Unit>().data.allRigs.AllRigs;
                     Rigidbody[] thisrig = unit.data.allRigs.AllRigs;

@@ -12,33 +12,33 @@ namespace ChinesedynastiesD
     public class LastStand : MonoBehaviour
     {
         bool use;
-        Unit unitt;
+        Unit owner;
         public void Update()
         {
 
             // The name must match the blueprint's entity name exactly. CloneMirror and CloneMarker
             // keep the spawned clones, which share the blueprint, from firing this ability again.
-            if (unitt.unitBlueprint.Entity.Name == "武圣 关羽" && unitt.data.health <= unitt.data.maxHealth * 0.4 && !use && !unitt.GetComponent<CloneMirror>() && !unitt.GetComponent<CloneMarker>())
+            if (owner.unitBlueprint.Entity.Name == "武圣 关羽" && owner.data.health <= owner.data.maxHealth * 0.4 && !use && !owner.GetComponent<CloneMirror>() && !owner.GetComponent<CloneMarker>())
             {
                 // 300 explosions are spawned in one frame, each parented to this object, twice the
                 // size and with 25 times the damage, so one trigger can do huge total damage.
                 for (int x = 0; x < 300; x++)
                 {
-                    var explosion = Instantiate((GameObject)((Dictionary<string, object>)SLMALoader.SDic["explosions"])["E_Shout"], unitt.data.mainRig.position, base.transform.rotation, base.transform);
+                    var explosion = Instantiate((GameObject)((Dictionary<string, object>)SLMALoader.SDic["explosions"])["E_Shout"], owner.data.mainRig.position, base.transform.rotation, base.transform);
                     explosion.transform.localScale *= 2f;
                     explosion.transform.rotation = Random.rotation;
                     explosion.GetComponentInChildren<Explosion>().damage *= 25;
                 }
                 // With a 999-unit radius the search covers practically the whole field. The team
                 // test here also makes the check inside the loop always true.
-                foreach (Unit enemy in FindObjectsOfType<Unit>().Cast<Unit>().Where(new System.Func<Unit, bool>(unit => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 999f && unit != unitt && unit.Team != this.unitt.Team)).ToArray())
+                foreach (Unit enemy in FindObjectsOfType<Unit>().Cast<Unit>().Where(new System.Func<Unit, bool>(unit => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 999f && unit != owner && unit.Team != this.owner.Team)).ToArray())
                 {
-                    if (enemy.Team != unitt.Team)
+                    if (enemy.Team != owner.Team)
                     {
                         // The copy spawns at the enemy's position on this unit's team at normal
                         // size. It is the same blueprint, so it carries its own LastStand, which is
                         // removed below.
-                        var NUnit = unitt.unitBlueprint.Spawn(enemy.data.mainRig.position, enemy.data.mainRig.rotation, unitt.data.team, 1f).First();
+                        var NUnit = owner.unitBlueprint.Spawn(enemy.data.mainRig.position, enemy.data.mainRig.rotation, owner.data.team, 1f).First();
                         foreach (Renderer rend in NUnit.GetComponentsInChildren<Renderer>())
                         {
                             foreach (Material mat in rend.materials)
@@ -61,8 +61,8 @@ namespace ChinesedynastiesD
                 }
                 // The giant clone is 2.5 times the size; CloneMirror also scales its weapon by the
                 // same factor.
-                GameObject Nunit = unitt.unitBlueprint.Spawn(unitt.data.mainRig.position, unitt.data.mainRig.rotation, unitt.data.team, 2.5f).First();
-                Nunit.AddComponent<CloneMirror>().unit = unitt;
+                GameObject Nunit = owner.unitBlueprint.Spawn(owner.data.mainRig.position, owner.data.mainRig.rotation, owner.data.team, 2.5f).First();
+                Nunit.AddComponent<CloneMirror>().unit = owner;
                 Nunit.AddComponent<CloneMarker>();
                 Destroy(Nunit.GetComponent<Unit>().WeaponHandler.rightWeapon.gameObject.GetComponent<TrailRenderer>());
                 Material material = new Material(Shader.Find("Standard"));
@@ -85,7 +85,7 @@ namespace ChinesedynastiesD
         public void Start()
         {
             // The unit is read from the root, so this component can sit on any child of the unit.
-            unitt = this.transform.root.GetComponent<Unit>();
+            owner = this.transform.root.GetComponent<Unit>();
             use = false;
         }
     }
