@@ -15,7 +15,7 @@ namespace ChinesedynastiesD
         bool use;
         public void Start()
         {
-            owner = this.transform.root.transform.root.GetComponent<Unit>();
+            owner = this.transform.root.GetComponent<Unit>();
             use = false;
             StartCoroutine("GO");
             Debug.Log("s");
@@ -24,14 +24,14 @@ namespace ChinesedynastiesD
         /// <summary>
         /// The 4-unit radius and the team check match IsEnemyNearby.
         /// </summary>
-        bool IsEnemyInRange(Unit unit) => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 4f && unit != owner && unit.Team != this.owner.Team;
+        bool IsEnemyInRange(Unit unit) => Vector3.Distance(unit.data.hip.transform.position, this.transform.position) <= 4f && unit != owner && unit.Team != this.owner.Team;
 
         public IEnumerator GO()
         {
             yield return new WaitForSeconds(1);
         }
 
-        bool IsEnemyNearby(Unit unit) => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 4f && unit != owner && unit.Team != this.owner.Team;
+        bool IsEnemyNearby(Unit unit) => Vector3.Distance(unit.data.hip.transform.position, this.transform.position) <= 4f && unit != owner && unit.Team != this.owner.Team;
 
         /// <summary>
         /// Turns each enemy within 4 units into a copy of this unit's loadout that keeps the

@@ -24,14 +24,14 @@ namespace ChinesedynastiesD
                 // size and with 25 times the damage, so one trigger can do huge total damage.
                 for (int x = 0; x < 300; x++)
                 {
-                    var explosion = Instantiate((GameObject)((Dictionary<string, object>)SLMALoader.SDic["explosions"])["E_Shout"], owner.data.mainRig.position, base.transform.rotation, base.transform);
+                    var explosion = Instantiate((GameObject)SLMALoader.SDic["explosions"]["E_Shout"], owner.data.mainRig.position, base.transform.rotation, base.transform);
                     explosion.transform.localScale *= 2f;
                     explosion.transform.rotation = Random.rotation;
                     explosion.GetComponentInChildren<Explosion>().damage *= 25;
                 }
                 // With a 999-unit radius the search covers practically the whole field. The team
                 // test here also makes the check inside the loop always true.
-                foreach (Unit enemy in FindObjectsOfType<Unit>().Cast<Unit>().Where(new System.Func<Unit, bool>(unit => Vector3.Distance((unit.data.hip.transform).position, this.transform.position) <= 999f && unit != owner && unit.Team != this.owner.Team)).ToArray())
+                foreach (Unit enemy in FindObjectsOfType<Unit>().Where(unit => Vector3.Distance(unit.data.hip.transform.position, this.transform.position) <= 999f && unit != owner && unit.Team != this.owner.Team).ToArray())
                 {
                     if (enemy.Team != owner.Team)
                     {
