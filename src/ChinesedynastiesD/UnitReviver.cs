@@ -95,7 +95,7 @@ namespace ChinesedynastiesD {
             baseu.data.Dead = true;
             SoundPlayer service = ServiceLocator.GetService<SoundPlayer>();
 
-            string text = (string)(object)SLMA.s.GetField<UnitBlueprint>(baseu.unitBlueprint, "vocalRef");
+            string text = (string)SLMA.s.GetField<UnitBlueprint>(baseu.unitBlueprint, "vocalRef");
             float volumeMultiplier = 1f;
             Vector3 position = baseu.transform.position;
             SoundEffectVariations.MaterialType materialType = default(SoundEffectVariations.MaterialType);
