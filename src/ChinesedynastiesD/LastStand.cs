@@ -1,5 +1,4 @@
 using Landfall.TABS;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
